@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UIElements;
+
+public class EventHandlerOtros : MonoBehaviour
+{
+    [SerializeField] private GameObject mainPage;
+
+    private void OnEnable()
+    {
+        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+
+        (UIDocument.Q("volverInicio") as Button).clicked += VolverInicio;
+    }
+    private void VolverInicio()
+    {
+        mainPage.SetActive(true);
+    }
+}

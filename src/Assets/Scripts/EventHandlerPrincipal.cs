@@ -1,0 +1,173 @@
+using UnityEngine;
+using UnityEngine.UIElements;
+using System.Collections.Generic;
+
+public class EventHandlerPrincipal : MonoBehaviour
+{   
+    //Asignar imágenes en Unity en el objeto UI Document
+    [SerializeField] private Texture2D backgroundImage;
+
+    //Asignar páginas en Unity en el objeto UI Document
+    [SerializeField] private GameObject mainPage;
+    [SerializeField] private GameObject creditsPage;
+    [SerializeField] private GameObject otherPage;
+
+    //Accesibilidad
+    private VisualElement derechaInferior;
+    public Label textoExplicativo;
+
+    private void OnEnable()
+    {
+        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+
+        //Lo de arriba es para crear una variable local y más tarde dar la instrucción de que todos los objetos con la etiqueta del botón pueda hacerles una serie de funciones
+        //Basicamente organizarlos en una listas para luego hacerles cosas a todos a la vez
+
+        List<Button> ListaBotones = UIDocument.Query<Button>().Class("botones").ToList();
+
+        textoExplicativo = UIDocument.Q("textoExplicativo") as Label;
+        foreach(Button boton in ListaBotones)
+        {
+            //El signo de igual sirve para traspasar un valor
+            //Aquí hemos comprobado que en el label del texto explicativo tiene que estar el ratón encima del botón en el juego
+            boton.RegisterCallback<PointerEnterEvent>(evt => BotonesHover(boton));
+            boton.RegisterCallback<PointerLeaveEvent>(evt => OnButtonHoverLeave());
+        }
+
+        derechaInferior = UIDocument.Q("derechaInferior");
+        //Aquí hemos creado funciones para que aparezca o no en pantalla la sección de cambiar accesibilidad
+        (UIDocument.Q("botonAccesible") as Label).RegisterCallback<ClickEvent>(ActivarAccesiblididad);
+
+        //Lo de abajo es para que se verifiquen (con el "true" o "false") si hay cambios (con el "ChangeEvent") en el botón del alto contraste. Esto es porque el botón es un toggle
+        //Aquí hemos creado funciones para hacer cambios con el alto contraste (esto quita la imagen de fondo y pone el fondo negro)
+        UIDocument.Q<Toggle>("Toggle").RegisterValueChangedCallback(ChangeContrast);
+
+
+        //Aquí hemos creado funciones para aumentar o decrementar el tamaño de la letra
+        (UIDocument.Q("menosFuente") as Button).clicked += BajarTamañoFuente;
+        (UIDocument.Q("masFuente") as Button).clicked += SubirTamañoFuente;
+
+        //Funciones para los botones del menú principal
+        (UIDocument.Q("continue") as Button).clicked += ContinuarJuego;
+        (UIDocument.Q("newGame") as Button).clicked += NuevoJuego;
+        (UIDocument.Q("options") as Button).clicked += Opciones;
+        (UIDocument.Q("credits") as Button).clicked += PantallaCreditos;
+        (UIDocument.Q("quitGame") as Button).clicked += SalirJuego;
+    }
+    private void BotonesHover(Button boton)
+    {   
+        //Lo que queremos que pase cuando el ratón esté encima del botón, qué queremos que diga el texto explicativo y el nombre del botón
+        if (textoExplicativo != null)
+        {
+            
+            if (boton.name == "continue")
+            {
+                textoExplicativo.text = "Continue from your most recent save point";
+            }
+            else if (boton.name == "newGame")
+            {
+                textoExplicativo.text = "Start a new adventure!";
+            }
+            else if (boton.name == "options")
+            {
+                textoExplicativo.text = "Customize your game settings";
+            }
+            else if (boton.name == "credits")
+            {
+                textoExplicativo.text = "Check the game credits";
+            }
+            else if (boton.name == "quitGame")
+            {
+                textoExplicativo.text = "Quit the game and exit";
+            }
+        }
+    }
+    private void OnButtonHoverLeave()
+    {
+        //Al no haber nada aquí el texto explicativo pasará a estar vacío y se irá al irse el ratón del botón
+        textoExplicativo.text = "";
+    }
+    private void ActivarAccesiblididad(ClickEvent evt)
+    {
+        //Mostrar u ocultar la sección de accesibilidad
+        if (derechaInferior.resolvedStyle.visibility == Visibility.Hidden)
+        {
+            derechaInferior.style.visibility = Visibility.Visible;
+        }
+        else
+        {
+            derechaInferior.style.visibility = Visibility.Hidden;
+        }
+    }
+    private void ChangeContrast(ChangeEvent<bool> evt)
+    {
+        //Comprobar alto contraste
+        if (evt.newValue)
+        {
+            VisualElement backgroundImg = GetComponent<UIDocument>().rootVisualElement.Q("Background");
+            backgroundImg.style.backgroundImage = (Texture2D)null;
+            backgroundImg.style.backgroundColor = Color.black;
+        }
+        else
+        {
+            GetComponent<UIDocument>().rootVisualElement.Q("Background").style.backgroundImage = new StyleBackground(backgroundImage);
+        }
+    }
+    private void BajarTamañoFuente()
+    {
+        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+        List<VisualElement> TextoAJugar = UIDocument.Query<VisualElement>().Class("texto").ToList();
+        foreach (VisualElement texto in TextoAJugar)
+        {
+            if(texto.resolvedStyle.fontSize >= 10)
+            {
+                float tamañoFuenteActual = texto.resolvedStyle.fontSize;
+                texto.style.fontSize = tamañoFuenteActual - 1f;
+            }
+        }
+    }
+    private void SubirTamañoFuente()
+    {
+        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+        List<VisualElement> TextoAJugar = UIDocument.Query<VisualElement>().Class("texto").ToList();
+        foreach (VisualElement texto in TextoAJugar)
+        {
+            if(texto.resolvedStyle.fontSize <= 22)
+            {
+                float sumaTamañoFuente = texto.resolvedStyle.fontSize;
+                texto.style.fontSize = sumaTamañoFuente + 1f;
+            }
+        }
+    }
+    private void ContinuarJuego()
+    {
+        otherPage.SetActive(true);
+        mainPage.SetActive(false);
+        creditsPage.SetActive(false);
+    }
+    private void NuevoJuego()
+    {
+        otherPage.SetActive(true);
+        mainPage.SetActive(false);
+        creditsPage.SetActive(false);
+    }
+    private void Opciones()
+    {
+        otherPage.SetActive(true);
+        mainPage.SetActive(false);
+        creditsPage.SetActive(false);
+    }
+    private void PantallaCreditos()
+    {
+        mainPage.SetActive(false);
+        otherPage.SetActive(false);
+        creditsPage.SetActive(true);
+    }
+    private void SalirJuego()
+    {
+        mainPage.SetActive(false);
+        creditsPage.SetActive(false);
+        otherPage.SetActive(false);
+        Application.Quit();
+    }
+}
