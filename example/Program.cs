@@ -44,10 +44,10 @@ public static class Program
                 "click" => new ClickEvent(),
                 _ => null
             };
-            var target = pages.Where(p => p.activeSelf).SelectMany(Shown).FirstOrDefault(e => words.Length == 2 && e.name == words[1]);
+            var target = words.Length != 2 ? null : pages.Where(p => p.activeSelf).Select(p => Root(p).Q(words[1])).FirstOrDefault(e => e != null);
             if (evt == null || target == null)
             {
-                Console.WriteLine("Type enter NAME, leave NAME or click NAME, with NAME an element shown on the screen.");
+                Console.WriteLine("Type enter NAME, leave NAME or click NAME, with NAME an element of an active page.");
                 continue;
             }
             target.SendEvent(evt);
@@ -56,9 +56,9 @@ public static class Program
         if (quit) Console.WriteLine("Application.Quit: the game ends.");
     }
 
-    // The visible elements of an active page; hidden ones and their children are left out.
-    private static IEnumerable<VisualElement> Shown(GameObject page) => Shown(page.GetComponent<UIDocument>().rootVisualElement);
+    private static VisualElement Root(GameObject page) => page.GetComponent<UIDocument>().rootVisualElement;
 
+    // The visible elements of a page; hidden ones and their children are left out.
     private static IEnumerable<VisualElement> Shown(VisualElement element) =>
         element.children.Where(c => c.resolvedStyle.visibility == Visibility.Visible).SelectMany(c => Shown(c).Prepend(c));
 
@@ -67,7 +67,7 @@ public static class Program
         foreach (var page in pages.Where(p => p.activeSelf))
         {
             Console.WriteLine($"[{page.name}]");
-            foreach (var e in Shown(page))
+            foreach (var e in Shown(Root(page)))
                 Console.WriteLine(e switch
                 {
                     TextElement t => $"  {e.name}: \"{t.text}\" size {e.resolvedStyle.fontSize}",
