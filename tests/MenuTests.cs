@@ -7,7 +7,9 @@ public class MenuTests
 {
     private readonly GameObject[] pages = Program.LoadScene();
 
-    private VisualElement Element(int page, string name) => pages[page].GetComponent<UIDocument>().rootVisualElement.Q(name);
+    private VisualElement Root(int page) => pages[page].GetComponent<UIDocument>().rootVisualElement;
+
+    private VisualElement Element(int page, string name) => Root(page).Q(name);
 
     private void Send(int page, string name, EventBase evt) => Element(page, name).SendEvent(evt);
 
@@ -93,8 +95,7 @@ public class MenuTests
     [Fact]
     public void FontSizeStepsByOneWithinTheLimits()
     {
-        float[] Sizes() => pages[0].GetComponent<UIDocument>().rootVisualElement.Query<VisualElement>().Class("texto").ToList()
-            .Select(e => e.resolvedStyle.fontSize).Distinct().ToArray();
+        float[] Sizes() => Root(0).Query<VisualElement>().Class("texto").ToList().Select(e => e.resolvedStyle.fontSize).Distinct().ToArray();
         Click(0, "masFuente");
         Assert.Equal([13f], Sizes());
         Click(0, "menosFuente");
