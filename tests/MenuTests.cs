@@ -53,7 +53,7 @@ public class MenuTests
         Click(1, "continue");
         Assert.Equal([false, false, true], Active());
         Click(2, "volverInicio");
-        Assert.True(pages[0].activeSelf);
+        Assert.Equal([true, false, false], Active());
     }
 
     [Theory]

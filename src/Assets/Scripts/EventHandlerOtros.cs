@@ -14,5 +14,6 @@ public class EventHandlerOtros : MonoBehaviour
     private void VolverInicio()
     {
         mainPage.SetActive(true);
+        gameObject.SetActive(false);
     }
 }
