@@ -36,7 +36,7 @@ public class EventHandlerPrincipal : MonoBehaviour
 
         derechaInferior = UIDocument.Q("derechaInferior");
         //Aquí hemos creado funciones para que aparezca o no en pantalla la sección de cambiar accesibilidad
-        (UIDocument.Q("botonAccesible") as Label).RegisterCallback<ClickEvent>(ActivarAccesiblididad);
+        (UIDocument.Q("botonAccesible") as Label).RegisterCallback<ClickEvent>(ActivarAccesibilidad);
 
         //Lo de abajo es para que se verifiquen (con el "true" o "false") si hay cambios (con el "ChangeEvent") en el botón del alto contraste. Esto es porque el botón es un toggle
         //Aquí hemos creado funciones para hacer cambios con el alto contraste (esto quita la imagen de fondo y pone el fondo negro)
@@ -87,7 +87,7 @@ public class EventHandlerPrincipal : MonoBehaviour
         //Al no haber nada aquí el texto explicativo pasará a estar vacío y se irá al irse el ratón del botón
         textoExplicativo.text = "";
     }
-    private void ActivarAccesiblididad(ClickEvent evt)
+    private void ActivarAccesibilidad(ClickEvent evt)
     {
         //Mostrar u ocultar la sección de accesibilidad
         if (derechaInferior.resolvedStyle.visibility == Visibility.Hidden)
