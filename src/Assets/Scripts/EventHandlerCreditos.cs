@@ -12,11 +12,11 @@ public class EventHandlerCreditos : MonoBehaviour
 
     private void OnEnable()
     {
-        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+        var root = GetComponent<UIDocument>().rootVisualElement;
 
-        List<Button> ListaBotones = UIDocument.Query<Button>().Class("botones").ToList();
+        List<Button> ListaBotones = root.Query<Button>().Class("botones").ToList();
 
-        textoExplicativo = UIDocument.Q("textoExplicativo") as Label;
+        textoExplicativo = root.Q("textoExplicativo") as Label;
         foreach(Button boton in ListaBotones)
         {
             //El signo de igual sirve para traspasar un valor
@@ -26,11 +26,11 @@ public class EventHandlerCreditos : MonoBehaviour
         }
 
         //Funciones para los botones del menú principal
-        (UIDocument.Q("continue") as Button).clicked += ContinuarJuego;
-        (UIDocument.Q("newGame") as Button).clicked += NuevoJuego;
-        (UIDocument.Q("options") as Button).clicked += Opciones;
-        (UIDocument.Q("quitGame") as Button).clicked += SalirJuego;
-        (UIDocument.Q("volverInicio") as Button).clicked += VolverInicio;
+        (root.Q("continue") as Button).clicked += ContinuarJuego;
+        (root.Q("newGame") as Button).clicked += NuevoJuego;
+        (root.Q("options") as Button).clicked += Opciones;
+        (root.Q("quitGame") as Button).clicked += SalirJuego;
+        (root.Q("volverInicio") as Button).clicked += VolverInicio;
     }
     private void BotonesHover(Button boton)
     {   

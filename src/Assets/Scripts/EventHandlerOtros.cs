@@ -7,9 +7,9 @@ public class EventHandlerOtros : MonoBehaviour
 
     private void OnEnable()
     {
-        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+        var root = GetComponent<UIDocument>().rootVisualElement;
 
-        (UIDocument.Q("volverInicio") as Button).clicked += VolverInicio;
+        (root.Q("volverInicio") as Button).clicked += VolverInicio;
     }
     private void VolverInicio()
     {

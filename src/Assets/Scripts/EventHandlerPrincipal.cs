@@ -18,14 +18,14 @@ public class EventHandlerPrincipal : MonoBehaviour
 
     private void OnEnable()
     {
-        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
+        var root = GetComponent<UIDocument>().rootVisualElement;
 
         //Lo de arriba es para crear una variable local y más tarde dar la instrucción de que todos los objetos con la etiqueta del botón pueda hacerles una serie de funciones
         //Basicamente organizarlos en una listas para luego hacerles cosas a todos a la vez
 
-        List<Button> ListaBotones = UIDocument.Query<Button>().Class("botones").ToList();
+        List<Button> ListaBotones = root.Query<Button>().Class("botones").ToList();
 
-        textoExplicativo = UIDocument.Q("textoExplicativo") as Label;
+        textoExplicativo = root.Q("textoExplicativo") as Label;
         foreach(Button boton in ListaBotones)
         {
             //El signo de igual sirve para traspasar un valor
@@ -34,25 +34,25 @@ public class EventHandlerPrincipal : MonoBehaviour
             boton.RegisterCallback<PointerLeaveEvent>(evt => OnButtonHoverLeave());
         }
 
-        derechaInferior = UIDocument.Q("derechaInferior");
+        derechaInferior = root.Q("derechaInferior");
         //Aquí hemos creado funciones para que aparezca o no en pantalla la sección de cambiar accesibilidad
-        (UIDocument.Q("botonAccesible") as Label).RegisterCallback<ClickEvent>(ActivarAccesibilidad);
+        (root.Q("botonAccesible") as Label).RegisterCallback<ClickEvent>(ActivarAccesibilidad);
 
         //Lo de abajo es para que se verifiquen (con el "true" o "false") si hay cambios (con el "ChangeEvent") en el botón del alto contraste. Esto es porque el botón es un toggle
         //Aquí hemos creado funciones para hacer cambios con el alto contraste (esto quita la imagen de fondo y pone el fondo negro)
-        UIDocument.Q<Toggle>("Toggle").RegisterValueChangedCallback(ChangeContrast);
+        root.Q<Toggle>("Toggle").RegisterValueChangedCallback(ChangeContrast);
 
 
         //Aquí hemos creado funciones para aumentar o decrementar el tamaño de la letra
-        (UIDocument.Q("menosFuente") as Button).clicked += BajarTamañoFuente;
-        (UIDocument.Q("masFuente") as Button).clicked += SubirTamañoFuente;
+        (root.Q("menosFuente") as Button).clicked += BajarTamañoFuente;
+        (root.Q("masFuente") as Button).clicked += SubirTamañoFuente;
 
         //Funciones para los botones del menú principal
-        (UIDocument.Q("continue") as Button).clicked += ContinuarJuego;
-        (UIDocument.Q("newGame") as Button).clicked += NuevoJuego;
-        (UIDocument.Q("options") as Button).clicked += Opciones;
-        (UIDocument.Q("credits") as Button).clicked += PantallaCreditos;
-        (UIDocument.Q("quitGame") as Button).clicked += SalirJuego;
+        (root.Q("continue") as Button).clicked += ContinuarJuego;
+        (root.Q("newGame") as Button).clicked += NuevoJuego;
+        (root.Q("options") as Button).clicked += Opciones;
+        (root.Q("credits") as Button).clicked += PantallaCreditos;
+        (root.Q("quitGame") as Button).clicked += SalirJuego;
     }
     private void BotonesHover(Button boton)
     {   
@@ -115,8 +115,8 @@ public class EventHandlerPrincipal : MonoBehaviour
     }
     private void BajarTamañoFuente()
     {
-        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
-        List<VisualElement> TextoAJugar = UIDocument.Query<VisualElement>().Class("texto").ToList();
+        var root = GetComponent<UIDocument>().rootVisualElement;
+        List<VisualElement> TextoAJugar = root.Query<VisualElement>().Class("texto").ToList();
         foreach (VisualElement texto in TextoAJugar)
         {
             if(texto.resolvedStyle.fontSize >= 10)
@@ -128,8 +128,8 @@ public class EventHandlerPrincipal : MonoBehaviour
     }
     private void SubirTamañoFuente()
     {
-        var UIDocument = GetComponent<UIDocument>().rootVisualElement;
-        List<VisualElement> TextoAJugar = UIDocument.Query<VisualElement>().Class("texto").ToList();
+        var root = GetComponent<UIDocument>().rootVisualElement;
+        List<VisualElement> TextoAJugar = root.Query<VisualElement>().Class("texto").ToList();
         foreach (VisualElement texto in TextoAJugar)
         {
             if(texto.resolvedStyle.fontSize <= 22)
