@@ -116,26 +116,24 @@ public class EventHandlerPrincipal : MonoBehaviour
     private void BajarTamañoFuente()
     {
         var root = GetComponent<UIDocument>().rootVisualElement;
-        List<VisualElement> TextoAJugar = root.Query<VisualElement>().Class("texto").ToList();
-        foreach (VisualElement texto in TextoAJugar)
+        List<VisualElement> ListaTextos = root.Query<VisualElement>().Class("texto").ToList();
+        foreach (VisualElement texto in ListaTextos)
         {
             if(texto.resolvedStyle.fontSize >= 10)
             {
-                float tamañoFuenteActual = texto.resolvedStyle.fontSize;
-                texto.style.fontSize = tamañoFuenteActual - 1f;
+                texto.style.fontSize = texto.resolvedStyle.fontSize - 1f;
             }
         }
     }
     private void SubirTamañoFuente()
     {
         var root = GetComponent<UIDocument>().rootVisualElement;
-        List<VisualElement> TextoAJugar = root.Query<VisualElement>().Class("texto").ToList();
-        foreach (VisualElement texto in TextoAJugar)
+        List<VisualElement> ListaTextos = root.Query<VisualElement>().Class("texto").ToList();
+        foreach (VisualElement texto in ListaTextos)
         {
             if(texto.resolvedStyle.fontSize <= 22)
             {
-                float sumaTamañoFuente = texto.resolvedStyle.fontSize;
-                texto.style.fontSize = sumaTamañoFuente + 1f;
+                texto.style.fontSize = texto.resolvedStyle.fontSize + 1f;
             }
         }
     }
