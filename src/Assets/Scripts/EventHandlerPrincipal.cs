@@ -36,7 +36,7 @@ public class EventHandlerPrincipal : MonoBehaviour
 
         derechaInferior = root.Q("derechaInferior");
         //Aquí hemos creado funciones para que aparezca o no en pantalla la sección de cambiar accesibilidad
-        (root.Q("botonAccesible") as Label).RegisterCallback<ClickEvent>(ActivarAccesibilidad);
+        root.Q("botonAccesible").RegisterCallback<ClickEvent>(ActivarAccesibilidad);
 
         //Lo de abajo es para que se verifiquen (con el "true" o "false") si hay cambios (con el "ChangeEvent") en el botón del alto contraste. Esto es porque el botón es un toggle
         //Aquí hemos creado funciones para hacer cambios con el alto contraste (esto quita la imagen de fondo y pone el fondo negro)
